@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+public class AdManager : MonoBehaviour
+{
+    public static AdManager instance = null;
+    /// <summary>
+    /// Counts calls to ShowAd since the last ad played.
+    /// </summary>
+    private int showed;
+
+    void Awake ()
+    {
+        if (instance == null)
+        {
+            instance = this;
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+
+        DontDestroyOnLoad(gameObject);
+
+        Advertisement.Initialize (Constants.gameID, false);
+    }
+
+    public void ShowAd()
+    {
+        // An ad plays on every third call that finds the counter at 2 with an ad ready; if none is
+        // ready the counter keeps climbing past 2 and no ad plays again.
+        if(showed == 2 && Advertisement.IsReady())
+        {
+            Advertisement.Show();
+            showed = 0;
+        }
+        else
+            showed++;
+    }
+
+    public bool IsShowing()
+    {
+        return Advertisement.isShowing;
+    }
+}
