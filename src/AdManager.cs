@@ -26,9 +26,9 @@ public class AdManager : MonoBehaviour
 
     public void ShowAd()
     {
-        // An ad plays on every third call that finds the counter at 2 with an ad ready; if none is
-        // ready the counter keeps climbing past 2 and no ad plays again.
-        if(showed == 2 && Advertisement.IsReady())
+        // An ad plays on the first call from the third on that finds an ad ready; the counter
+        // restarts then.
+        if(showed >= 2 && Advertisement.IsReady())
         {
             Advertisement.Show();
             showed = 0;

@@ -40,8 +40,8 @@ public class BonusMovement : MonoBehaviour
         pos.y += (Time.deltaTime * 1 * direction);
         rigidBody.MovePosition (pos);
         // The bonus spawns off screen, so it must first enter the screen and then leave before it
-        // is destroyed; the flag marks that it has been seen off screen.
-        if (ScreenManager.instance.isOutOfScreen (collider)) 
+        // is destroyed; the flag marks that it has been seen on screen.
+        if (!ScreenManager.instance.isOutOfScreen (collider)) 
         {
             canBeDestroyed = true;
         } 

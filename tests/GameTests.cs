@@ -133,13 +133,17 @@ public class GameTests
     }
 
     [Fact]
-    public void EveryThirdGameOverShowsAnAd ()
+    public void EveryThirdGameOverShowsAnAdOrTheNextOneWithAnAdReady ()
     {
         GameManager.instance.GameOver ();
         GameManager.instance.GameOver ();
         Assert.Equal (0, Ads ());
-        GameManager.instance.GameOver ();
+        for (int i = 0; i < 4; i++)
+            GameManager.instance.GameOver ();
         Assert.Equal (1, Ads ());
+        Run (6);
+        GameManager.instance.GameOver ();
+        Assert.Equal (2, Ads ());
     }
 
     [Fact]
@@ -148,5 +152,18 @@ public class GameTests
         SoundManager.instance.PlayEfx (new AudioClip { name = "a" });
         SoundManager.instance.PlayEfx (new AudioClip { name = "b" });
         Assert.Contains ("sound: a\nsound: b\n", output.ToString ());
+    }
+
+    [Fact]
+    public void BonusCrossesTheScreenAndGoesOnceItLeaves ()
+    {
+        Tagged (PlayerTag)[0].transform.position = new Vector3 (0, -4, 0);
+        ScoreManager.instance.level = 100;
+        Run (0.1f);
+        GameObject bonus = Tagged (BonusTag)[0];
+        Run (5);
+        Assert.Contains (bonus, Tagged (BonusTag));
+        Run (6);
+        Assert.DoesNotContain (bonus, Tagged (BonusTag));
     }
 }
