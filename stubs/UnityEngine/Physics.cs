@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine, not the engine: vectors and plain 2D physics of boxes.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 
