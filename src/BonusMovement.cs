@@ -37,7 +37,7 @@ public class BonusMovement : MonoBehaviour
         // Horizontal drift is per physics step, not scaled by time, while vertical bobbing uses
         // deltaTime.
         pos.x -= speed;
-        pos.y += (Time.deltaTime * 1 * direction);
+        pos.y += Time.deltaTime * direction;
         rigidBody.MovePosition (pos);
         // The bonus spawns off screen, so it must first enter the screen and then leave before it
         // is destroyed; the flag marks that it has been seen on screen.
