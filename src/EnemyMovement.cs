@@ -56,9 +56,9 @@ public class EnemyMovement : MonoBehaviour
     /// Enemies loop: leaving the Spawn trigger recycles them to the right side for another pass and
     /// scores a point, unless they were knocked out by a bonus.
     /// </summary>
-    void OnTriggerExit2D (Collider2D collider)
+    void OnTriggerExit2D (Collider2D other)
     {
-        if (collider.name == Constants.SpawnName)
+        if (other.name == Constants.SpawnName)
         {
             if (canBeDestroyed == true)
             {
